@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class CamScript : MonoBehaviour
+{
+    public CamScript() { }
+
+    void Start()
+    {
+        // This re-applies the current size in fullscreen mode without changing the resolution.
+        Screen.SetResolution(Screen.width, Screen.height, true);
+    }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class Destroy : MonoBehaviour
+{
+    public Destroy()
+    {
+    }
+
+    public void Onclick()
+    {
+        // This destroys the whole GameObject, not only this component.
+        UnityEngine.Object.Destroy(this.gameObject);
+    }
+}
