@@ -214,7 +214,7 @@ public class LocalizationManager : MonoBehaviour
     /// Returns the string for a key and, when a label is given, sets that label's font, wrapping
     /// and alignment for the current language.
     /// </summary>
-    public string GetLocalizedValue (string key, TextMeshProUGUI text)
+    public string GetLocalizedValue (string key, TextMeshProUGUI text = null)
     {
         
         string result = missingTextString + " " + key;

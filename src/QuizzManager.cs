@@ -104,6 +104,8 @@ public class QuizzManager : MonoBehaviour
             currentsmartQuestion = new SmartQuestionText((SQTextType)smartquestions[random], UnityEngine.Random.Range(0, 8));
         else if (smartquestions[random] is SQMemoryType)
             currentsmartQuestion = new SmartQuestionMemory((SQMemoryType)smartquestions[random], UnityEngine.Random.Range(0, 8));
+        else if (smartquestions[random] is SQBalanceType)
+            currentsmartQuestion = new SmartQuestionBalance((SQBalanceType)smartquestions[random], UnityEngine.Random.Range(0, 8));
 
 
 

@@ -53,7 +53,7 @@ public class ShareScript : MonoBehaviour
     }
     private void shareScreenshot(string path, int score)
     {
-        SunShineNativeShare.ShareSingleFile(path, SunShineNativeShare.TYPE_IMAGE, LocalizationManager.instance.GetLocalizedValue("share_text1", null) + score.ToString() + LocalizationManager.instance.GetLocalizedValue("share_text2", null), "QI Pro");
+        SunShineNativeShare.SunShineNativeShare.ShareSingleFile(path, SunShineNativeShare.SunShineNativeShare.TYPE_IMAGE, LocalizationManager.instance.GetLocalizedValue("share_text1", null) + score.ToString() + LocalizationManager.instance.GetLocalizedValue("share_text2", null), "QI Pro");
     }
     /// <summary>
     /// Listeners accumulate: each call adds another set, so repeated calls make one click share

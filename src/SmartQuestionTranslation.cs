@@ -33,7 +33,7 @@ public class SmartQuestionTranslation : SmartQuestion
             horizontal = true;
         }
 
-        if (type == SQTranslationType.t1 || type == SQTranslationType.tra12 || type == SQTranslationType.tra41 || type == SQTranslationType.tra42 || type == SQTranslationType.tra43 || type == SQTranslationType.tra44)
+        if (type == SQTranslationType.tra11 || type == SQTranslationType.tra12 || type == SQTranslationType.tra41 || type == SQTranslationType.tra42 || type == SQTranslationType.tra43 || type == SQTranslationType.tra44)
         {
             complementaryanswers[0] = UnityEngine.Random.Range(0, 36);
             // Fixed coordinate on the axis the shape does not move along.
@@ -81,7 +81,7 @@ public class SmartQuestionTranslation : SmartQuestion
                     clues[n] = other;
                     complementaryclues[n] = pos;
                 }
-                if (type == SQTranslationType.t1 || type == SQTranslationType.tra12)
+                if (type == SQTranslationType.tra11 || type == SQTranslationType.tra12)
                 {
                     // Linear step of 0.12: eight frames from 0.02 end at 0.98, and the answer at
                     // 1.1 after the ninth step.
