@@ -267,6 +267,7 @@ public static class Scenes
         }
         SmartQuestionDealer dealer = Lists(Add<SmartQuestionDealer>("training", q.transform));
         dealer.sprites = Sprites("shape", 36);
+        dealer.cadre = (Sprite)shared["cadrenormal"];
         dealer.cluegrid = Add<GridLayoutGroup>("cluegrid", dealer.transform);
         for (int i = 0; i < 8; i++) Cell(dealer, Obj("clues" + i, dealer.cluegrid.transform).transform);
         dealer.balance = Balance("balance", dealer.transform);
@@ -275,10 +276,11 @@ public static class Scenes
         List<Button> buttons = new List<Button>();
         for (int i = 0; i < 8; i++)
         {
-            buttons.Add(Btn("buttons" + i, Img("frame" + i, answers, (Sprite)shared["cadrenormal"]).transform));
+            Image frame = Img("frame" + i, answers, dealer.cadre);
+            Cell(dealer, frame.transform);
+            buttons.Add(Btn("buttons" + i, frame.transform));
             qm21.reponses.Add(Img("reponses" + i, buttons[i].transform));
             qm21.reponsesText.Add(Label("reponsesText" + i, qm21.reponses[i].transform));
-            Cell(dealer, buttons[i].transform);
         }
         foreach (List<TextMeshProUGUI> texts in new[] { qm21.questionsText, qm21.reponsesText })
         {
@@ -348,9 +350,10 @@ public static class Scenes
     static void Cell(SmartQuestionDealer dealer, Transform cell)
     {
         dealer.numbers.Add(Label("number", cell));
-        dealer.shapes.Add(Img("shape", cell));
-        dealer.shapes2.Add(Img("shape2", cell));
-        dealer.shapes3.Add(Img("shape3", cell));
+        dealer.areas.Add(Img("area", cell));
+        dealer.shapes.Add(Img("shape", dealer.areas.Last().transform));
+        dealer.shapes2.Add(Img("shape2", dealer.areas.Last().transform));
+        dealer.shapes3.Add(Img("shape3", dealer.areas.Last().transform));
         SunStuff sun = Add<SunStuff>("sun", cell);
         sun.nbrayons = 8;
         sun.rayon = Img("rayon", sun.transform, Spr("ray")).gameObject;
@@ -367,7 +370,7 @@ public static class Scenes
         triplet.Top = Img("Top", triplet.transform, Spr("top"));
         triplet.Bottom = Img("Bottom", triplet.transform, Spr("bottom"));
         dealer.triplets.Add(triplet);
-        foreach (GameObject part in new[] { dealer.numbers.Last().gameObject, dealer.shapes.Last().gameObject, dealer.shapes2.Last().gameObject, dealer.shapes3.Last().gameObject, sun.gameObject, square.gameObject, triplet.gameObject })
+        foreach (GameObject part in new[] { dealer.numbers.Last().gameObject, dealer.areas.Last().gameObject, sun.gameObject, square.gameObject, triplet.gameObject })
             part.SetActive(false);
     }
 

@@ -5,14 +5,16 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows a training question in the eight clue cells and in the eight answer cells inside
+/// Shows a training question in the eight clue cells and in the eight answer cells that hold
 /// QuizzManager's buttons; every list holds the clue cells first, then the answer cells. Only the
-/// part for the shown kind of question is active.
+/// part for the shown kind of question is active. A cell's area, where moving shapes are placed,
+/// is the second Image of an answer cell, which QuizzManager marks for those questions.
 /// </summary>
 public class SmartQuestionDealer : MonoBehaviour
 {
     public GridLayoutGroup cluegrid;
     public List<TextMeshProUGUI> numbers;
+    public List<Image> areas;
     public List<Image> shapes;
     public List<Image> shapes2;
     public List<Image> shapes3;
@@ -22,6 +24,7 @@ public class SmartQuestionDealer : MonoBehaviour
     public BalanceScript balance;
     public BalanceScript balance2;
     public List<Sprite> sprites;
+    public Sprite cadre;
 
     public void PutQuestion(SmartQuestion q)
     {
@@ -49,7 +52,9 @@ public class SmartQuestionDealer : MonoBehaviour
             bool answer = c >= 8;
             numbers[c].gameObject.SetActive(text != null || (bal != null && answer));
             numbers[c].text = (answer ? q.answers[i] : q.clues[i]).ToString();
-            shapes[c].gameObject.SetActive(tra != null);
+            areas[c].gameObject.SetActive(tra != null);
+            areas[c].sprite = cadre;
+            areas[c].color = Color.white;
             shapes2[c].gameObject.SetActive(three);
             shapes3[c].gameObject.SetActive(three);
             if (tra != null)

@@ -158,7 +158,7 @@ public class JobTests
         HashSet<string> seen = new HashSet<string>();
         for (int n = 0; n < 400 && seen.Count < 4; n++)
         {
-            p.Do("tap next");
+            Assert.DoesNotContain("cadrejuste", p.Do("tap suivant", "tap next"));
             q = (SmartQuestion)current.GetValue(qm);
             string drawn = q switch
             {
