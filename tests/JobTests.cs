@@ -156,7 +156,7 @@ public class JobTests
         SmartQuestion q = (SmartQuestion)current.GetValue(qm);
         Assert.Contains("frame" + q.goodanswer + ": <cadrejuste> (0.65,0.84,0.47,1)", p.Do("tap buttons" + (q.goodanswer + 1) % 8, "tap suivant"));
         HashSet<string> seen = new HashSet<string>();
-        for (int n = 0; n < 400 && seen.Count < 4; n++)
+        for (int n = 0; n < 150; n++)
         {
             Assert.DoesNotContain("cadrejuste", p.Do("tap suivant", "tap next"));
             q = (SmartQuestion)current.GetValue(qm);
