@@ -93,7 +93,7 @@ public static class Player
         }
         RectTransform rt = g.transform as RectTransform;
         if (shows != "" && rt != null && (rt.anchorMin.x != 0.5f || rt.anchorMin.y != 0.5f)) shows += " at " + rt.anchorMin;
-        if (shows != "" && g.transform.eulerAngles.z != 0) shows += " turned " + g.transform.eulerAngles.z;
+        if (shows != "" && g.transform.eulerAngles.z != 0) shows += " turned " + g.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture);
         if (shows != "") s.Append(' ', 2 * depth).Append(g.name).Append(':').AppendLine(shows);
         for (int k = 0; k < g.transform.childCount; k++) Draw(g.transform.GetChild(k).gameObject, depth + 1, s);
     }

@@ -1,9 +1,10 @@
 // Replacement for the ArabicSupport library (not served by a registry): gives each Arabic letter
 // its joined presentation form (isolated, final, initial, medial, with the lam-alef ligatures) and
-// reverses the text for left-to-right display.
+// reverses the text for left-to-right display, keeping runs of Latin letters and digits in order.
 using System;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace ArabicSupport
 {
@@ -17,6 +18,13 @@ namespace ArabicSupport
         static int Index(char c) => c >= '\u0621' && c <= '\u063A' ? c - '\u0621' : c >= '\u0641' && c <= '\u064A' ? c - '\u0641' + 26 : -1;
         static int Forms(char c) => Index(c) < 0 ? 0 : FormCounts[Index(c)] - '0';
         static int First(char c) => 0xFE80 + FormCounts.Take(Index(c)).Sum(n => n - '0');
+
+        static string Reverse(string s)
+        {
+            char[] chars = s.ToCharArray();
+            Array.Reverse(chars);
+            return new string(chars);
+        }
 
         public static bool HasArabicGlyphs(string text) => text.Any(c => c >= '\u0600' && c <= '\u06FF');
 
@@ -43,9 +51,8 @@ namespace ArabicSupport
                     shaped.Append((char)(First(c) + form));
                 }
             }
-            char[] reversed = shaped.ToString().ToCharArray();
-            Array.Reverse(reversed);
-            return new string(reversed);
+            const string other = @"[^\s\u0600-\u06FF\uFE70-\uFEFF]";
+            return Regex.Replace(Reverse(shaped.ToString()), other + @"(?:[^\u0600-\u06FF\uFE70-\uFEFF]*" + other + ")?", m => Reverse(m.Value));
         }
     }
 }

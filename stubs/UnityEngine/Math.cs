@@ -8,7 +8,7 @@ namespace UnityEngine
         public float x, y;
         public Vector2(float x, float y) { this.x = x; this.y = y; }
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-        public override string ToString() => $"{x:0.##},{y:0.##}";
+        public override string ToString() => FormattableString.Invariant($"{x:0.##},{y:0.##}");
     }
 
     public struct Vector3
@@ -35,7 +35,7 @@ namespace UnityEngine
         public static bool operator !=(Color p, Color q) => !(p == q);
         public override bool Equals(object o) => o is Color c && this == c;
         public override int GetHashCode() => HashCode.Combine(r, g, b, a);
-        public override string ToString() => $"{r:0.##},{g:0.##},{b:0.##},{a:0.##}";
+        public override string ToString() => FormattableString.Invariant($"{r:0.##},{g:0.##},{b:0.##},{a:0.##}");
     }
 
     public struct Color32
