@@ -35,10 +35,7 @@ namespace GoogleMobileAds.Api
 
     public class RewardBasedVideoAd { }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message;
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class CustomNativeEventArgs : EventArgs { }
 }

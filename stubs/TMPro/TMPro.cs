@@ -12,9 +12,8 @@ namespace TMPro
 
     public enum TextAlignmentOptions
     {
-        TopLeft, Top, TopRight, Left, Center, Right, Justified,
-        BaselineLeft, Baseline, BaselineRight, BottomLeft, Bottom, BottomRight,
-        CaplineLeft, Capline, CaplineRight, MidlineLeft, Midline, MidlineRight,
+        TopLeft, TopRight, Left, Right, Justified, BaselineLeft, BaselineRight,
+        BottomLeft, BottomRight, CaplineLeft, CaplineRight, MidlineLeft, MidlineRight,
     }
 
     public class TMP_Text : Graphic

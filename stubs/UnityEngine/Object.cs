@@ -13,7 +13,7 @@ namespace UnityEngine
         [NonSerialized] internal readonly int id = ++PlayerLoop.lastId;
         [NonSerialized] string m_Name;
 
-        public virtual string name { get => m_Name; set => m_Name = value; }
+        public string name { get => m_Name; set => m_Name = value; }
 
         static bool Dead(Object o) => o is null || o.destroyed;
         public static bool operator ==(Object a, Object b) => Dead(a) || Dead(b) ? Dead(a) && Dead(b) : ReferenceEquals(a, b);
@@ -108,7 +108,6 @@ namespace UnityEngine
     {
         [NonSerialized] public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
@@ -147,7 +146,7 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 eulerAngles;
 
-        public Transform parent { get => m_Parent; set => SetParent(value); }
+        public Transform parent => m_Parent;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 

@@ -11,7 +11,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android, LinuxPlayer }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, LinuxPlayer }
 
     public enum SystemLanguage { Arabic, ChineseSimplified, ChineseTraditional, English, French, Portuguese, Spanish, Unknown }
 
@@ -168,7 +168,7 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => JsonSerializer.Deserialize<T>(json, new JsonSerializerOptions { IncludeFields = true });
     }
 
-    public enum TextureFormat { RGB24, RGBA32 }
+    public enum TextureFormat { RGB24 }
 
     /// <summary>No renderer: ReadPixels reads a blank screen; EncodeToPNG writes a real PNG of the pixels.</summary>
     public class Texture2D : Object
