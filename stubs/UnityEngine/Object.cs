@@ -127,7 +127,6 @@ namespace UnityEngine
                 if (m_Enabled == value) return;
                 m_Enabled = value;
                 if (awoken && gameObject.activeInHierarchy) PlayerLoop.Call(this, value ? "OnEnable" : "OnDisable");
-                if (!value) PlayerLoop.StopCoroutines(this);
             }
         }
 

@@ -92,12 +92,11 @@ namespace UnityEngine
             foreach (Behaviour b in g.components.OfType<Behaviour>().ToList())
             {
                 if (on) Wake(b);
-                else if (b.enabled && b.awoken)
+                else
                 {
-                    Call(b, "OnDisable");
+                    if (b.enabled && b.awoken) Call(b, "OnDisable");
                     StopCoroutines(b);
                 }
-                else StopCoroutines(b);
             }
             foreach (Transform child in g.transform.children.ToList())
                 if (child.gameObject.m_Active) Activate(child.gameObject, on);
@@ -162,8 +161,11 @@ namespace UnityEngine
                     }
                     else if (o is Component c)
                     {
-                        if (c is Behaviour b && b.isActiveAndEnabled && b.awoken) Call(b, "OnDisable");
-                        if (c is Behaviour d) StopCoroutines(d);
+                        if (c is Behaviour b)
+                        {
+                            if (b.isActiveAndEnabled && b.awoken) Call(b, "OnDisable");
+                            StopCoroutines(b);
+                        }
                         c.gameObject.components.Remove(c);
                         c.destroyed = true;
                     }
