@@ -12,6 +12,7 @@ public class JobTests
     [Theory]
     [InlineData("fr-FR", "fr", "QI", "Touchez pour commencer")]
     [InlineData("en-US", "en", "IQ", "Tap to start")]
+    [InlineData("ar-SA", "ar", "IQ", "\uFE80\uFEAA\uFE92\uFEE0\uFEDF \uFEB2\uFEE4\uFEDF\uFE8D")]
     public void StartUpDetectsSavesAndShowsTheDeviceLanguage(string culture, string lang, string splash, string label)
     {
         using Play p = new Play(culture);
