@@ -157,7 +157,7 @@ public class JobTests
         SmartQuestion q = (SmartQuestion)current.GetValue(qm);
         Assert.Contains("frame" + q.goodanswer + ": <cadrejuste> (0.65,0.84,0.47,1)", p.Do("tap buttons" + (q.goodanswer + 1) % 8, "tap suivant"));
         HashSet<string> seen = new HashSet<string>();
-        for (int n = 0; n < 150; n++)
+        for (int n = 0; n < 250; n++)
         {
             Assert.DoesNotContain("cadrejuste", p.Do("tap suivant", "tap next"));
             q = (SmartQuestion)current.GetValue(qm);
