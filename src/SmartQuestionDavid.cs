@@ -58,11 +58,11 @@ public class SmartQuestionDavid : SmartQuestion
         {
             sprites[i] = UnityEngine.Random.Range(0, 36);
         }
-        for (int f = 1; f < 8; f++)
+        // The frame after the eighth clue is the right answer.
+        for (int f = 1; f < 9; f++)
         {
-            frames[f] = frames[f - 1].Select((v, j) => (v + steps[j]) % sizes[j]).ToList();
+            frames[f < 8 ? f : 8 + ga] = frames[f - 1].Select((v, j) => (v + steps[j]) % sizes[j]).ToList();
         }
-        frames[8 + ga] = frames[7].Select((v, j) => (v + steps[j]) % sizes[j]).ToList();
         for (int k = 0; k < 8; k++)
         {
             while (frames[8 + k] == null)
