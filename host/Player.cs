@@ -1,6 +1,7 @@
 // The start of the game, standing in for the engine's player: loads a scene built by Scenes, runs
 // the frames, takes the player's typed commands and prints the screen as text.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -38,7 +39,7 @@ public static class Player
         for (float t = 0; t < seconds; t += PlayerLoop.deltaTime) PlayerLoop.Frame();
     }
 
-    /// <summary>tap NAME, type NAME TEXT, pick NAME INDEX or wait SECONDS; returns the screen after it.</summary>
+    /// <summary>tap NAME [N], type NAME TEXT, pick NAME INDEX or wait SECONDS; returns the screen after it.</summary>
     public static string Command(string line)
     {
         string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
@@ -48,6 +49,7 @@ public static class Player
             return Screen();
         }
         GameObject g = w.Length > 1 ? PlayerLoop.objects.LastOrDefault(o => o.name == w[1] && o.activeInHierarchy) : null;
+        if (w.Length > 2 && w[0] == "tap" && int.TryParse(w[2], out int nth)) g = PlayerLoop.objects.Where(o => o.transform.parent == null).SelectMany(Tree).Where(o => o.name == w[1] && o.activeInHierarchy).ElementAtOrDefault(nth - 1);
         if (g == null) return w.Length > 1 ? "no object named " + w[1] + "\n" : "unknown command: " + line + "\n";
         try
         {
@@ -71,7 +73,7 @@ public static class Player
         return Screen();
     }
 
-    /// <summary>Each active object that shows something (text, sprite, colour other than white), indented by depth.</summary>
+    /// <summary>Each active object that shows something (text, sprite, colour other than white) or can be acted on, indented by depth.</summary>
     public static string Screen()
     {
         StringBuilder s = new StringBuilder();
@@ -83,6 +85,7 @@ public static class Player
     {
         if (!g.activeInHierarchy) return;
         string shows = "";
+        bool acts = false;
         foreach (Behaviour c in g.GetComponents<Behaviour>().Where(c => c.enabled))
         {
             if (c is TMP_Text t && t.text != "") shows += " \"" + t.text + "\"";
@@ -90,11 +93,15 @@ public static class Player
             if (c is InputField f) shows += " [" + f.text + "]";
             if (c is Image i && i.sprite != null) shows += " <" + i.sprite.name + ">";
             if (c is Graphic gr && gr.color != Color.white) shows += " (" + gr.color + ")";
+            acts |= c is Selectable || c is IPointerDownHandler || c is IPointerUpHandler;
         }
         RectTransform rt = g.transform as RectTransform;
         if (shows != "" && rt != null && (rt.anchorMin.x != 0.5f || rt.anchorMin.y != 0.5f)) shows += " at " + rt.anchorMin;
         if (shows != "" && g.transform.eulerAngles.z != 0) shows += " turned " + g.transform.eulerAngles.z.ToString(CultureInfo.InvariantCulture);
-        if (shows != "") s.Append(' ', 2 * depth).Append(g.name).Append(':').AppendLine(shows);
+        if (shows != "" || acts) s.Append(' ', 2 * depth).Append(g.name).Append(':').AppendLine(shows);
         for (int k = 0; k < g.transform.childCount; k++) Draw(g.transform.GetChild(k).gameObject, depth + 1, s);
     }
+
+    static IEnumerable<GameObject> Tree(GameObject g) =>
+        Enumerable.Range(0, g.transform.childCount).SelectMany(k => Tree(g.transform.GetChild(k).gameObject)).Prepend(g);
 }

@@ -42,6 +42,7 @@ public class JobTests
         using Play p = new Play();
         Assert.DoesNotContain("myname", p.screen);
         Assert.Contains("myname: []", p.Do("wait 5.1"));
+        Assert.Matches("\n *validate:\n", p.screen);
         p.Do("type myname Zoé", "tap Avatar2", "pick dd1 4", "pick dd2 6", "pick dd3 30", "tap validate");
         Assert.Equal(("Zoé", 2, 4, 6, 30), (PlayerPrefs.GetString("name"), PlayerPrefs.GetInt("avatar"), PlayerPrefs.GetInt("day"), PlayerPrefs.GetInt("month"), PlayerPrefs.GetInt("year")));
         Assert.Equal("Zoé", Play.Find<TopInfo>().nametxt.text);
@@ -143,6 +144,7 @@ public class JobTests
         p.Do("tap close", "tap lstqst");
         Assert.Equal(40, p.screen.Split('\n').Count(l => l.Contains("state: <qpSprite")));
         Assert.Contains("qsttxt: \"Question 40\"", p.Do("tap questioninfo(Clone)"));
+        Assert.Contains("qsttxt: \"Question 31\"", p.Do("tap lstqst", "tap questioninfo(Clone) 31"));
         Assert.DoesNotContain("state: <qpSprite", p.screen);
     }
 
