@@ -1,7 +1,6 @@
 // The start of the game, standing in for the engine's player: loads a scene built by Scenes, runs
 // the frames, takes the player's typed commands and prints the screen as text.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -49,7 +48,7 @@ public static class Player
             return Screen();
         }
         GameObject g = w.Length > 1 ? PlayerLoop.objects.LastOrDefault(o => o.name == w[1] && o.activeInHierarchy) : null;
-        if (w.Length > 2 && w[0] == "tap" && int.TryParse(w[2], out int nth)) g = PlayerLoop.objects.Where(o => o.transform.parent == null).SelectMany(Tree).Where(o => o.name == w[1] && o.activeInHierarchy).ElementAtOrDefault(nth - 1);
+        if (w.Length > 2 && w[0] == "tap" && int.TryParse(w[2], out int nth)) g = PlayerLoop.objects.Where(o => o.transform.parent == null).SelectMany(o => o.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).Where(o => o.name == w[1]).ElementAtOrDefault(nth - 1);
         if (g == null) return w.Length > 1 ? "no object named " + w[1] + "\n" : "unknown command: " + line + "\n";
         try
         {
@@ -101,7 +100,4 @@ public static class Player
         if (shows != "" || acts) s.Append(' ', 2 * depth).Append(g.name).Append(':').AppendLine(shows);
         for (int k = 0; k < g.transform.childCount; k++) Draw(g.transform.GetChild(k).gameObject, depth + 1, s);
     }
-
-    static IEnumerable<GameObject> Tree(GameObject g) =>
-        Enumerable.Range(0, g.transform.childCount).SelectMany(k => Tree(g.transform.GetChild(k).gameObject)).Prepend(g);
 }
