@@ -65,6 +65,7 @@ public class LaguageManager : MonoBehaviour
             r.dlb = FindObjectOfType<dreamloLeaderBoard>();
             r.dlb.LoadScores();
             StartCoroutine(r.FetchData());
+            r.dd.onValueChanged.RemoveAllListeners();
             r.dd.onValueChanged.AddListener(r.SetCelebrities);
         }
     }

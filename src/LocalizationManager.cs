@@ -13,7 +13,7 @@ public class LocalizationManager : MonoBehaviour
 {
 
     /// <summary>
-    /// Set in Awake. When a second copy wakes, this field ends up pointing at the newest one.
+    /// Set in Awake. When a second copy wakes, this field keeps pointing at the first one.
     /// </summary>
     public static LocalizationManager instance;
 
@@ -51,10 +51,10 @@ public class LocalizationManager : MonoBehaviour
         }
         else if (instance != this)
         {
-            // The newest manager wins. The older object is destroyed, even though it was kept
-            // across scene loads.
-            Destroy(instance.gameObject);
-            instance = this;
+            // The first manager wins: it was kept across scene loads with its table, so the newer
+            // copy is destroyed.
+            Destroy(gameObject);
+            return;
         }
 
         // Keeps the loaded table alive across scene changes, so labels in later scenes can still

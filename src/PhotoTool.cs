@@ -68,6 +68,7 @@ public class PhotoTool : MonoBehaviour
         string name = "QI"+ i.ToString() +".png";
         // Relative path, so the file lands in the process working directory as "QI<score>.png".
         System.IO.File.WriteAllBytes(name, myTexture.EncodeToPNG());
+        Destroy(myTexture);
 
 
     }

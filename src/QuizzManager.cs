@@ -63,6 +63,7 @@ public class QuizzManager : MonoBehaviour
         Reponse.gameObject.SetActive(false);
         clockimage.transform.parent.gameObject.SetActive(false);
 
+        suivant.onClick.RemoveAllListeners();
         suivant.onClick.AddListener(() => {
 
 

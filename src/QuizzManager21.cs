@@ -218,6 +218,7 @@ public class QuizzManager21 : MonoBehaviour
         }
         else
         {
+        times.Clear();
         timetxt.gameObject.SetActive(true);
         timetxt.transform.parent.gameObject.SetActive(true);
         rarrow.gameObject.SetActive(false);
@@ -531,8 +532,8 @@ public class QuizzManager21 : MonoBehaviour
     {
         lstqst.gameObject.SetActive(true);
         timetxt.transform.parent.gameObject.SetActive(false);
-        // Update checks timetxt != null, so destroying it stops the countdown.
-        Destroy(timetxt);
+        // Update checks timetxt.IsActive(), so hiding it stops the countdown.
+        timetxt.gameObject.SetActive(false);
         rarrow.gameObject.SetActive(true);
         larrow.gameObject.SetActive(true);
         qsttxt.gameObject.SetActive(true);

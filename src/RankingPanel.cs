@@ -31,8 +31,7 @@ public class RankingPanel : MonoBehaviour
 
     public List<dreamloLeaderBoard.Score> myscores;
     /// <summary>
-    /// The dropdown listener is added on every enable and never removed, so each re-enable adds
-    /// another SetCelebrities call per dropdown change.
+    /// The dropdown's one listener, SetCelebrities, is set again on every enable.
     /// </summary>
     private void OnEnable()
     {
@@ -41,6 +40,7 @@ public class RankingPanel : MonoBehaviour
         // waits for it to become non-null.
         dlb.LoadScores();
         StartCoroutine(FetchData());
+        dd.onValueChanged.RemoveAllListeners();
         dd.onValueChanged.AddListener(SetCelebrities);
     }
     public IEnumerator FetchData()

@@ -35,12 +35,11 @@ public class ScrollButton : MonoBehaviour, IPointerDownHandler,IPointerUpHandler
     }
     public void ScrollUp()
     {
-        // Adding 10 to a normalized position in 0..1 jumps straight to the end, so a held button
-        // reaches the edge in one frame.
-        Sw.verticalNormalizedPosition += 10f;
+        // The normalized position runs 0..1, so a held button crosses the whole list in a second.
+        Sw.verticalNormalizedPosition += Time.deltaTime;
     }
     public void ScrollDown()
     {
-        Sw.verticalNormalizedPosition -= 10f;
+        Sw.verticalNormalizedPosition -= Time.deltaTime;
     }
 }

@@ -14,12 +14,12 @@ public class ShareScript : MonoBehaviour
     private string AppID = "YOUR_FACEBOOK_APP_ID";
     /// <summary>
     /// The tweet text is the two localized parts around the score, then a link carrying the score
-    /// in its query string; nothing is URL-encoded.
+    /// in its query string, all URL-encoded as the text parameter.
     /// </summary>
     public void PostTwitter(int score)
     {
         Application.OpenURL(TWITTER_ADDRESS +
-                    "?text=" + LocalizationManager.instance.GetLocalizedValue("share_text1",null) +score.ToString()+ LocalizationManager.instance.GetLocalizedValue("share_text2",null)+" http://iqapp.example/qi.php?qi="+score.ToString());
+                    "?text=" + System.Uri.EscapeDataString(LocalizationManager.instance.GetLocalizedValue("share_text1",null) +score.ToString()+ LocalizationManager.instance.GetLocalizedValue("share_text2",null)+" http://iqapp.example/qi.php?qi="+score.ToString()));
     }
     public void PostFacebook(int score)
     {
@@ -42,6 +42,7 @@ public class ShareScript : MonoBehaviour
         screenImage.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         screenImage.Apply();
         byte[] imageBytes = screenImage.EncodeToPNG();
+        Destroy(screenImage);
 
 
 

@@ -17,10 +17,10 @@ public class SmartLayoutGroup : MonoBehaviour
 
     void Start()
     {
-        // Padding counts twice here on top of what padding.horizontal already sums. Example: width
-        // 1000, i = 4, spacing 10, padding 20 gives 1000 - 40 - 30 = 930, so 232.5 per column.
-        float width = (transform as RectTransform).rect.width - 2 * gr.padding.horizontal - gr.spacing.x * (i - 1);
-        float height = (transform as RectTransform).rect.height - 2 * gr.padding.vertical - gr.spacing.y * (j - 1);
+        // padding.horizontal already sums both sides. Example: width 1000, i = 4, spacing 10,
+        // padding 20 a side gives 1000 - 40 - 30 = 930, so 232.5 per column.
+        float width = (transform as RectTransform).rect.width - gr.padding.horizontal - gr.spacing.x * (i - 1);
+        float height = (transform as RectTransform).rect.height - gr.padding.vertical - gr.spacing.y * (j - 1);
         if (scale == 0)
         {
             l = Mathf.Min(width / i, height / j);
@@ -42,8 +42,8 @@ public class SmartLayoutGroup : MonoBehaviour
     System.Collections.IEnumerator doit()
     {
         yield return null;
-    float width = (transform as RectTransform).rect.width - 2 * gr.padding.horizontal - gr.spacing.x * (i - 1);
-    float height = (transform as RectTransform).rect.height - 2 * gr.padding.vertical - gr.spacing.y * (j - 1);
+    float width = (transform as RectTransform).rect.width - gr.padding.horizontal - gr.spacing.x * (i - 1);
+    float height = (transform as RectTransform).rect.height - gr.padding.vertical - gr.spacing.y * (j - 1);
         if (scale == 0)
     {
         l = Mathf.Min(width / i, height / j);

@@ -277,8 +277,8 @@ public class SmartQuestionTranslation : SmartQuestion
                 }
                 else
                 {
-                    complementaryclues3[n] = other2;
-                    complementaryclues2[n] = pos2;
+                    complementaryclues3[n] = pos2;
+                    complementaryclues2[n] = other2;
                 }
                 pos2 = pos2 + 0.12f * dir2;
                 if (swap3 == 0)
@@ -334,11 +334,11 @@ public class SmartQuestionTranslation : SmartQuestion
                 }
                 if (pos3 < 0.5f)
                 {
-                    ans4[ga] = pos3 + UnityEngine.Random.Range(0.2f, 0.5f);
+                    ans4[n] = pos3 + UnityEngine.Random.Range(0.2f, 0.5f);
                 }
                 else
                 {
-                    ans4[ga] = pos3 - UnityEngine.Random.Range(0.2f, 0.5f);
+                    ans4[n] = pos3 - UnityEngine.Random.Range(0.2f, 0.5f);
                 }
                 if (other3 < 0.5f)
                 {
@@ -373,8 +373,8 @@ public class SmartQuestionTranslation : SmartQuestion
             }
             else
             {
-                ans3[ga] = other2;
-                ans2[ga] = pos2;
+                ans3[ga] = pos2;
+                ans2[ga] = other2;
             }
             if (swap3 == 0)
             {

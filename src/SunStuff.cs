@@ -25,10 +25,9 @@ public class SunStuff : MonoBehaviour
             if (malist.Count == 0)
                 rayon.SetActive(false);
             else {
-                // 360 / nbrayons is integer division, done before the float multiply. For example,
-                // nbrayons 8 gives 45, so value 3 points at 135 degrees. nbrayons 0 throws
-                // DivideByZeroException.
-                rayon.transform.eulerAngles = new Vector3(0, 0, (360 / nbrayons) * malist[0]);
+                rayon.SetActive(true);
+                // The step is 360 / nbrayons degrees: 8 gives 45, so value 3 points at 135 degrees.
+                rayon.transform.eulerAngles = new Vector3(0, 0, (360f / nbrayons) * malist[0]);
                 // Float modulo: only values with remainder 1, 2 or 3 get the first three colors.
                 // Anything else, including fractions, gets the fourth.
                 if (malist[0] % 4 == 1) rayon.GetComponent<Image>().color = new Color(0.73828125f, 0.5234375f, 0.3515625f);
@@ -42,7 +41,7 @@ public class SunStuff : MonoBehaviour
                 // Negative entries after the first are skipped. The first entry is never checked.
                 if (malist[i] >= 0f) {
                     GameObject R = Instantiate(rayon, transform);
-                    R.transform.eulerAngles = new Vector3(0, 0, (360 / nbrayons) * malist[i]);
+                    R.transform.eulerAngles = new Vector3(0, 0, (360f / nbrayons) * malist[i]);
 
                     if (malist[i] % 4 == 1) R.GetComponent<Image>().color = new Color(0.73828125f, 0.5234375f, 0.3515625f);
                     else if (malist[i] % 4 == 2) R.GetComponent<Image>().color = new Color(0.45703125f, 0.625f, 0.51953125f);
@@ -62,14 +61,15 @@ public class SunStuff : MonoBehaviour
         if (malist.Count == 0)
             rayon.SetActive(false);
         else {
-            rayon.transform.eulerAngles = new Vector3(0, 0, (360 / nbrayons) * malist[0]);
+            rayon.SetActive(true);
+            rayon.transform.eulerAngles = new Vector3(0, 0, (360f / nbrayons) * malist[0]);
             rayon.GetComponent<Image>().color = new Color(0.671875f, 0.3515625f, 0.73828125f);
         }
 
         for (int i = 1; i < malist.Count; i++) {
             if (malist[i] >= 0f) {
                 GameObject R = Instantiate(rayon, transform);
-                R.transform.eulerAngles = new Vector3(0, 0, (360 / nbrayons) * malist[i]);
+                R.transform.eulerAngles = new Vector3(0, 0, (360f / nbrayons) * malist[i]);
 
                 if (colored && i == 1) R.GetComponent<Image>().color = new Color(0.73828125f, 0.5234375f, 0.3515625f);
                 else if (colored && i == 2) R.GetComponent<Image>().color = new Color(0.45703125f, 0.625f, 0.51953125f);

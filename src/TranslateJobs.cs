@@ -28,7 +28,7 @@ public class TranslateJobs : MonoBehaviour
             {
                 // The font is reset only when it currently holds one of the script fonts. An
                 // already normal font is left alone.
-                if (dd.captionText.font == FindObjectOfType<LocalizationManager>().arabic || dd.itemText.font == FindObjectOfType<LocalizationManager>().chinese)
+                if (dd.itemText.font == FindObjectOfType<LocalizationManager>().arabic || dd.itemText.font == FindObjectOfType<LocalizationManager>().chinese)
                 {
                     dd.itemText.font = FindObjectOfType<LocalizationManager>().normal;
                 }

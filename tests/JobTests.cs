@@ -233,7 +233,7 @@ public class JobTests
         p.Profile();
         p.Do("tap StartTests0", "tap confirm", "tap quit", "tap confirm", "tap Sharetwitter", "tap Sharefb", "tap Shareinsta", "wait 0.1");
         string shot = Path.Combine(p.data, "ScreenShot.png");
-        Assert.Contains("[open] http://twitter.com/intent/tweet?text=I scored an IQ of 50 on the IQ test! http://iqapp.example/qi.php?qi=50", p.output.ToString());
+        Assert.Contains("[open] http://twitter.com/intent/tweet?text=I%20scored%20an%20IQ%20of%2050%20on%20the%20IQ%20test%21%20http%3A%2F%2Fiqapp.example%2Fqi.php%3Fqi%3D50", p.output.ToString());
         Assert.Contains("[open] https://www.facebook.com/dialog/feed?app_id=YOUR_FACEBOOK_APP_ID&link=www.iqapp.example/qi.php?qi=50", p.output.ToString());
         Assert.Contains("[share] QI Pro: I scored an IQ of 50 on the IQ test! (image/png " + shot + ")", p.output.ToString());
         Assert.Equal(new byte[] { 137, 80, 78, 71 }, File.ReadAllBytes(shot).Take(4));

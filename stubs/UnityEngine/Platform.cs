@@ -69,6 +69,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float realtimeSinceStartup { get; internal set; }
+        public static float deltaTime => PlayerLoop.deltaTime;
     }
 
     public static class Handheld
