@@ -93,7 +93,6 @@ public class SmartQuestionDealer : MonoBehaviour
                     Destroy(sun.transform.GetChild(k).gameObject);
                 }
             }
-            sun.rayon.SetActive(true);
             if (david.chelou)
             {
                 sun.Init(frame, "", true);
