@@ -65,7 +65,7 @@ public class LocalizationManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()    {
 
-        StartCoroutine(Aye());
+        StartCoroutine(LoadWithRetry());
 
     }
 
@@ -73,7 +73,7 @@ public class LocalizationManager : MonoBehaviour
     /// Runs one load. If the table is still null afterwards, it starts a second load without
     /// waiting for it.
     /// </summary>
-    public IEnumerator Aye()
+    public IEnumerator LoadWithRetry()
     {
         yield return StartCoroutine(GoWhenReady());
         if (localizedText == null)
@@ -129,12 +129,12 @@ public class LocalizationManager : MonoBehaviour
 
             PlayerPrefs.SetString("Lang", gameLanguage);
         }
-        // Arabic reads an XML file through LoadLocalizedText2. Every other code reads JSON through
+        // Arabic reads an XML file through LoadLocalizedTextXml. Every other code reads JSON through
         // LoadLocalizedText. File names are "localizedText_" plus the code, for example
         // "localizedText_fr".
         if (PlayerPrefs.GetString("Lang") == "ar")
         {
-            LoadLocalizedText2("localizedText_" + PlayerPrefs.GetString("Lang", "en"));
+            LoadLocalizedTextXml("localizedText_" + PlayerPrefs.GetString("Lang", "en"));
         }
         else
         {
@@ -182,7 +182,7 @@ public class LocalizationManager : MonoBehaviour
     /// Loads an XML table whose root is &lt;Language&gt;. Each child element needs a "key"
     /// attribute, and its inner text is the value. A missing attribute throws on .Value.
     /// </summary>
-    public void LoadLocalizedText2(string fileName)
+    public void LoadLocalizedTextXml(string fileName)
     {
         Debug.Log(fileName);
         TextAsset textAsset = Resources.Load<TextAsset>(fileName);

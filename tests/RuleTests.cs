@@ -83,14 +83,14 @@ public class RuleTests
         Assert.Equal("Loja", lm.GetLocalizedValue("menu_store"));
         Assert.Equal("Localized text not found nokey", lm.GetLocalizedValue("nokey"));
         PlayerPrefs.SetString("Lang", "ar");
-        lm.LoadLocalizedText2("localizedText_ar");
+        lm.LoadLocalizedTextXml("localizedText_ar");
         Assert.Equal("\uFEAE\uFEA0\uFE98\uFEE4\uFEDF\uFE8D", lm.GetLocalizedValue("menu_store"));
         string[] keys = JsonUtility.FromJson<LocalizationData>(Resources.Load<TextAsset>("localizedText_en").text).items.Select(i => i.key).ToArray();
         Assert.Contains("indice_2_40", keys);
         foreach (string lang in new[] { "fr", "pt", "es", "ma", "ar" })
         {
             PlayerPrefs.SetString("Lang", lang);
-            if (lang == "ar") lm.LoadLocalizedText2("localizedText_ar");
+            if (lang == "ar") lm.LoadLocalizedTextXml("localizedText_ar");
             else lm.LoadLocalizedText("localizedText_" + lang);
             Assert.DoesNotContain(keys, key => lm.GetLocalizedValue(key).StartsWith("Localized text not found"));
         }
