@@ -154,7 +154,7 @@ public class QuizzManager : MonoBehaviour
     }
 
 
-    public void TranstionToNextQuestion()
+    public void TransitionToNextQuestion()
     {
         next.gameObject.SetActive(true);
 
@@ -222,7 +222,7 @@ public class QuizzManager : MonoBehaviour
             }
 
 
-            TranstionToNextQuestion();
+            TransitionToNextQuestion();
         }
     }
 

@@ -38,7 +38,7 @@ public class QuizzManager21 : MonoBehaviour
     public int[] answers = new int[40];
     public int[] answersmain = new int[40];
     public GameObject ReponsePanel;
-    private List<Question> dumbquestions;
+    private List<Question> loadedquestions;
     public List<string> filenames;
 
     public bool correction;
@@ -52,8 +52,8 @@ public class QuizzManager21 : MonoBehaviour
         larrow.onClick.RemoveAllListeners();
         rarrow.onClick.RemoveAllListeners();
         suivant.onClick.RemoveAllListeners();
-        larrow.onClick.AddListener(TranstionToPrecedentQuestion);
-        rarrow.onClick.AddListener(TranstionToNextQuestion);
+        larrow.onClick.AddListener(TransitionToPrecedentQuestion);
+        rarrow.onClick.AddListener(TransitionToNextQuestion);
         Reponse.onClick.RemoveAllListeners();
         Reponse.onClick.AddListener(ShowIndice);
         suivant.onClick.AddListener(()=>{TryNext();});
@@ -71,7 +71,7 @@ public class QuizzManager21 : MonoBehaviour
     void ShowIndice()
     {
         GameObject instance = Instantiate(ReponsePanel, FindObjectOfType<Canvas>().transform);
-        if(dumbquestions[0].goodanswer == 4)
+        if(loadedquestions[0].goodanswer == 4)
         {
             instance.GetComponentInChildren<TextMeshProUGUI>().text = LocalizationManager.instance.GetLocalizedValue("indice_1_"+(current+1).ToString(), instance.GetComponentInChildren<TextMeshProUGUI>());
         }
@@ -88,7 +88,7 @@ public class QuizzManager21 : MonoBehaviour
         }
         else
         {
-            TranstionToNextQuestion();
+            TransitionToNextQuestion();
         }
     }
     void Update()
@@ -109,7 +109,7 @@ public class QuizzManager21 : MonoBehaviour
             // keeps -1 and its time is still recorded.
             if(realtime < 0)
             {
-                TranstionToNextQuestion();
+                TransitionToNextQuestion();
             }
             clockimage.fillAmount = realtime/60;
             // Shows whole seconds, then tenths followed by a literal "0". For example, 42.37 s
@@ -142,7 +142,7 @@ public class QuizzManager21 : MonoBehaviour
         {
             // answersmain must still hold the last run's choices here, because review mode only
             // regrades them.
-            if(answersmain[i] == dumbquestions[i].goodanswer)
+            if(answersmain[i] == loadedquestions[i].goodanswer)
             {
                 answers[i] = 1;
             }
@@ -202,7 +202,7 @@ public class QuizzManager21 : MonoBehaviour
         suivant.gameObject.SetActive(false);
         for(int i = 0 ; i < 40 ; i++)
         {
-            if(answersmain[i] == dumbquestions[i].goodanswer)
+            if(answersmain[i] == loadedquestions[i].goodanswer)
             {
                 answers[i] = 1;
             }
@@ -244,18 +244,18 @@ public class QuizzManager21 : MonoBehaviour
     void GenerateQuestions2(int i)
     {
         QuizAppContainer serialized = QuizAppContainer.Load(filenames[i]);
-        dumbquestions = serialized.Quizes;
-        foreach(Question question in dumbquestions)
+        loadedquestions = serialized.Quizes;
+        foreach(Question question in loadedquestions)
         {
-            int ye = 0;
+            int index = 0;
             foreach(Answers a in question.Answer)
             {
                 if(a.Correct)
                 {
-                    question.goodanswer = ye;
+                    question.goodanswer = index;
                     break;
                 }
-                ye += 1;
+                index += 1;
             }
         }
     }
@@ -270,20 +270,20 @@ public class QuizzManager21 : MonoBehaviour
         foreach(Button a in buttons)
         {
             a.transform.parent.GetComponent<Image>().sprite = cadrenormal;
-            a.transform.parent.GetComponent<Image>().color = UnityEngine.Color.white;
+            a.transform.parent.GetComponent<Image>().color = Color.white;
         }
         
         // -1 means no choice, so no frame is highlighted.
         if(answersmain[current]>-1)
         {
             buttons[answersmain[current]].transform.parent.GetComponent<Image>().sprite = cadrejuste;
-            buttons[answersmain[current]].transform.parent.GetComponent<Image>().color = new UnityEngine.Color(0.8352941f, 0.2588235f, 0.2588235f);
+            buttons[answersmain[current]].transform.parent.GetComponent<Image>().color = new Color(0.8352941f, 0.2588235f, 0.2588235f);
         }
 
             qsttxt.text = LocalizationManager.instance.GetLocalizedValue("question", qsttxt) + " " + (randomQuestionsIndex+1).ToString();
             qsttxt2.text = (randomQuestionsIndex + 1).ToString() + "/40";
 
-            currentQuestion = dumbquestions[randomQuestionsIndex];
+            currentQuestion = loadedquestions[randomQuestionsIndex];
             StartCoroutine(questionsText[0].gameObject.GetComponent<MinSize>().Size());
             StartCoroutine(reponsesText[0].gameObject.GetComponent<MinSize>().Size());
             // Always fills exactly 8 question and 8 answer slots. Questions and Answer must each
@@ -296,7 +296,7 @@ public class QuizzManager21 : MonoBehaviour
                 if(correction && currentQuestion.Answer[i].Correct)
                 {
                     buttons[i].transform.parent.GetComponent<Image>().sprite = cadrejuste;
-                    buttons[i].transform.parent.GetComponent<Image>().color = new UnityEngine.Color(0.6509804f, 0.8352941f, 0.4745098f);
+                    buttons[i].transform.parent.GetComponent<Image>().color = new Color(0.6509804f, 0.8352941f, 0.4745098f);
                 }
                 // Listeners are cleared on every question. In review mode none are added back, so
                 // the answers cannot be changed.
@@ -315,30 +315,30 @@ public class QuizzManager21 : MonoBehaviour
                 }
                 // Entries starting with "Texte" are shown as text from character 8 onward, with
                 // the image made transparent. Any other entry is used as a Resources sprite path.
-                if(currentQuestion.Questions[i].ToString().Length >8 && currentQuestion.Questions[i].ToString().Substring(0,5)=="Texte")
+                if(currentQuestion.Questions[i].Length >8 && currentQuestion.Questions[i].Substring(0,5)=="Texte")
                 {
-                    questions[i].color = new UnityEngine.Color(1, 1, 1 , 0);
+                    questions[i].color = new Color(1, 1, 1 , 0);
                     questionsText[i].enabled = true;
-                    questionsText[i].text = currentQuestion.Questions[i].ToString().Substring(8);
+                    questionsText[i].text = currentQuestion.Questions[i].Substring(8);
                 }
                 else
                 {
-                    questions[i].color = new UnityEngine.Color(1, 1, 1 , 1);
+                    questions[i].color = new Color(1, 1, 1 , 1);
                     questionsText[i].enabled = false;
-                    questions[i].sprite = Resources.Load<Sprite>(currentQuestion.Questions[i].ToString());
+                    questions[i].sprite = Resources.Load<Sprite>(currentQuestion.Questions[i]);
                     
                 }
-                if(currentQuestion.Answer[i].Choices.ToString().Length >8 && currentQuestion.Answer[i].Choices.ToString().Substring(0,5)=="Texte")
+                if(currentQuestion.Answer[i].Choices.Length >8 && currentQuestion.Answer[i].Choices.Substring(0,5)=="Texte")
                     {
-                    reponses[i].color = new UnityEngine.Color(1, 1, 1 , 0);
+                    reponses[i].color = new Color(1, 1, 1 , 0);
                     reponsesText[i].enabled = true;
-                    reponsesText[i].text = currentQuestion.Answer[i].Choices.ToString().Substring(8);
+                    reponsesText[i].text = currentQuestion.Answer[i].Choices.Substring(8);
                     }
                     else
                     {
                     reponsesText[i].enabled = false;
-                    reponses[i].color = new UnityEngine.Color(1, 1, 1 , 1);
-                    reponses[i].sprite = Resources.Load<Sprite>(currentQuestion.Answer[i].Choices.ToString());
+                    reponses[i].color = new Color(1, 1, 1 , 1);
+                    reponses[i].sprite = Resources.Load<Sprite>(currentQuestion.Answer[i].Choices);
                     }
             }
     }
@@ -366,14 +366,14 @@ public class QuizzManager21 : MonoBehaviour
     /// Outside review mode, dims Next again and records the elapsed time as a negative number
     /// (starttime - now). For example, 12.5 s is stored as -12.5.
     /// </summary>
-    public void TranstionToNextQuestion()
+    public void TransitionToNextQuestion()
     {
         if(!correction)
         {
         suivant.GetComponent<Image>().color = new Color(1f,1f,1f,0.5f);
         times.Add(-Time.realtimeSinceStartup + starttime);
         }
-        if (current < dumbquestions.Count - 1)
+        if (current < loadedquestions.Count - 1)
         {
         current +=1;
         SetQuestion2(current);
@@ -387,7 +387,7 @@ public class QuizzManager21 : MonoBehaviour
     /// <summary>
     /// Going back from the first question wraps to the last and opens the overview.
     /// </summary>
-    public void TranstionToPrecedentQuestion()
+    public void TransitionToPrecedentQuestion()
     {
         if (current > 0)
         {
@@ -396,7 +396,7 @@ public class QuizzManager21 : MonoBehaviour
         }
         else
         {
-        current = dumbquestions.Count-1;
+        current = loadedquestions.Count-1;
         SetQuestion2(current);
         PutQuestionPanel();
         }
@@ -427,7 +427,7 @@ public class QuizzManager21 : MonoBehaviour
             // Index 2 depends on the order of Images in the questioninfo prefab.
             instance2.GetComponentsInChildren<Image>()[2].sprite = qpSprite[1];
             }
-            else if(answersmain[k] == dumbquestions[k].goodanswer )
+            else if(answersmain[k] == loadedquestions[k].goodanswer )
             {
             instance2.GetComponentsInChildren<Image>()[2].sprite = qpSprite[3];
             }
@@ -455,7 +455,7 @@ public class QuizzManager21 : MonoBehaviour
         foreach(Button a in buttons)
         {
             a.transform.parent.GetComponent<Image>().sprite = cadrenormal;
-            a.transform.parent.GetComponent<Image>().color = UnityEngine.Color.white;
+            a.transform.parent.GetComponent<Image>().color = Color.white;
         }
         }
         else
@@ -467,7 +467,7 @@ public class QuizzManager21 : MonoBehaviour
         foreach(Button a in buttons)
         {
             a.transform.parent.GetComponent<Image>().sprite = cadrenormal;
-            a.transform.parent.GetComponent<Image>().color = UnityEngine.Color.white;
+            a.transform.parent.GetComponent<Image>().color = Color.white;
         }
         buttons[k].transform.parent.GetComponent<Image>().sprite = cadreselec;
         buttons[k].transform.parent.GetComponent<Image>().color = Color.white;
@@ -485,7 +485,7 @@ public class QuizzManager21 : MonoBehaviour
         foreach(Button a in buttons)
         {
             a.transform.parent.GetComponent<Image>().sprite = cadrenormal;
-            a.transform.parent.GetComponent<Image>().color = UnityEngine.Color.white;
+            a.transform.parent.GetComponent<Image>().color = Color.white;
         }
         }
         else
@@ -496,7 +496,7 @@ public class QuizzManager21 : MonoBehaviour
         foreach(Button a in buttons)
         {
             a.transform.parent.GetComponent<Image>().sprite = cadrenormal;
-            a.transform.parent.GetComponent<Image>().color = UnityEngine.Color.white;
+            a.transform.parent.GetComponent<Image>().color = Color.white;
         }
         buttons[k].transform.parent.GetComponent<Image>().sprite = cadreselec;
         buttons[k].transform.parent.GetComponent<Image>().color = Color.white;
@@ -512,19 +512,19 @@ public class QuizzManager21 : MonoBehaviour
         {
         GameObject instance_ = Instantiate(warningpanel, transform);
         instance_.GetComponentInChildren<TextMeshProUGUI>().text = LocalizationManager.instance.GetLocalizedValue("resultat_retour_b",instance_.GetComponentInChildren<TextMeshProUGUI>());
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.AddListener(()=>{Destroy(gameObject);});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.AddListener(()=>{Destroy(instance_);});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[0].onClick.AddListener(()=>{Destroy(instance_);});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[2].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[1].onClick.AddListener(()=>{Destroy(gameObject);});
+        instance_.GetComponentsInChildren<Button>()[1].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[0].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[2].onClick.AddListener(()=>{Destroy(instance_);});
         }
         else
         {
         GameObject instance_ = Instantiate(warningpanel, transform);
         instance_.GetComponentInChildren<TextMeshProUGUI>().text = LocalizationManager.instance.GetLocalizedValue("endqi",instance_.GetComponentInChildren<TextMeshProUGUI>());
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.AddListener(()=>{EndQuizz();});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[1].onClick.AddListener(()=>{Destroy(instance_);});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[0].onClick.AddListener(()=>{Destroy(instance_);});
-        instance_.GetComponentsInChildren<UnityEngine.UI.Button>()[2].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[1].onClick.AddListener(()=>{EndQuizz();});
+        instance_.GetComponentsInChildren<Button>()[1].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[0].onClick.AddListener(()=>{Destroy(instance_);});
+        instance_.GetComponentsInChildren<Button>()[2].onClick.AddListener(()=>{Destroy(instance_);});
         }
     }
     
@@ -557,7 +557,7 @@ public class QuizzManager21 : MonoBehaviour
 
         float alpha = 1/26f;
 
-        if(dumbquestions[0].goodanswer == 4)
+        if(loadedquestions[0].goodanswer == 4)
         {
             alpha = 1/25f;
         }
@@ -581,7 +581,7 @@ public class QuizzManager21 : MonoBehaviour
         {
             // A first question whose correct answer is index 4 identifies set 1. The same test
             // picks hint keys and the display mode.
-            if(dumbquestions[0].goodanswer == 4)
+            if(loadedquestions[0].goodanswer == 4)
             {
                 qi = PlayerPrefs.GetInt("qi1");
             }
@@ -590,7 +590,7 @@ public class QuizzManager21 : MonoBehaviour
                 qi = PlayerPrefs.GetInt("qi2");
             }
         }
-        ep.Display(qi, !correction, dumbquestions[0].goodanswer == 4, count);
+        ep.Display(qi, !correction, loadedquestions[0].goodanswer == 4, count);
 
         Dictionary<string, object> parameters = new Dictionary<string, object>();
         // Analytics is sent in four batches of ten questions. Each value is answers*times: minus
@@ -608,7 +608,7 @@ public class QuizzManager21 : MonoBehaviour
         {
             if(times.Count>i)
                 {
-                    parameters.Add((i).ToString(), answers[i]*times[i]);
+                    parameters.Add(i.ToString(), answers[i]*times[i]);
                 }
         }
         Analytics.CustomEvent("resultat2", parameters);
@@ -617,7 +617,7 @@ public class QuizzManager21 : MonoBehaviour
         {
             if(times.Count>i)
                 {
-                    parameters.Add((i).ToString(), answers[i]*times[i]);
+                    parameters.Add(i.ToString(), answers[i]*times[i]);
                 }
         }
         Analytics.CustomEvent("resultat3", parameters);
@@ -626,7 +626,7 @@ public class QuizzManager21 : MonoBehaviour
         {
             if(times.Count>i)
                 {
-                    parameters.Add((i).ToString(), answers[i]*times[i]);
+                    parameters.Add(i.ToString(), answers[i]*times[i]);
                 }
         }
         Analytics.CustomEvent("resultat4", parameters);
