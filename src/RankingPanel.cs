@@ -36,7 +36,7 @@ public class RankingPanel : MonoBehaviour
     private void OnEnable()
     {
         dlb = FindObjectOfType<dreamloLeaderBoard>();
-        // LoadScores only starts the request; myscores is read later, which is why PutPeopleTrue
+        // LoadScores only starts the request; myscores is read later, which is why PutLeaderboard
         // waits for it to become non-null.
         dlb.LoadScores();
         StartCoroutine(FetchData());
@@ -378,7 +378,7 @@ public class RankingPanel : MonoBehaviour
         Set(globalbtn);
         UnSet(celebbtn);
         Clean();
-        PutPeopleTrue();
+        PutLeaderboard();
         dd.gameObject.SetActive(false);
         label.text = LocalizationManager.instance.GetLocalizedValue("global_top100", label);
     }
@@ -411,8 +411,7 @@ public class RankingPanel : MonoBehaviour
         {
             r = Instantiate(celebr, parent).GetComponent<Ranking>();
             // m.Image is a Resources path; if nothing loads there the row gets a null sprite.
-            Sprite s = Resources.Load<Sprite>(m.Image);
-            r.img.sprite = s;
+            r.img.sprite = Resources.Load<Sprite>(m.Image);
             // Arabic names are reshaped by ArabicFixer before display; other languages use the
             // name as stored.
             if (PlayerPrefs.GetString("Lang") == "ar")
@@ -683,11 +682,11 @@ public class RankingPanel : MonoBehaviour
     {
         while (myscores == null)
             yield return null;
-        PutPeopleTrue();
+        PutLeaderboard();
 
         yield return null;
     }
-private void PutPeopleTrue()
+private void PutLeaderboard()
     {
         Ranking r;
         int classement = 1;
@@ -702,11 +701,10 @@ private void PutPeopleTrue()
                 r.classement.text = classement.ToString();
                 // The seconds field of a score is used as the avatar index, so it must be within
                 // the Avatars list.
-                Sprite s = Avatars[m.seconds];
-                r.img.sprite = s;
+                r.img.sprite = Avatars[m.seconds];
                 // Drops the last five characters of the stored player name before display; names
                 // shorter than five characters throw.
-                r.nom.text = m.playerName.Substring(0, m.playerName.Count() - 5);
+                r.nom.text = m.playerName.Substring(0, m.playerName.Length - 5);
                 r.qi.text = m.score.ToString();
                 // Online rows always show 0%; no percentile is worked out for them.
                 r.per.text = "0%";
