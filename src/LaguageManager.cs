@@ -46,7 +46,7 @@ public class LaguageManager : MonoBehaviour
         }
         StartCoroutine(TranslateAll());
     }
-    System.Collections.IEnumerator TranslateAll()
+    IEnumerator TranslateAll()
     {
         StartCoroutine(LocalizationManager.instance.GoWhenReady());
         // Texts are re-keyed only after localization reports ready, otherwise they would read the

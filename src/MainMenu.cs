@@ -21,7 +21,7 @@ public class MainMenu : MonoBehaviour
     public Button b3;
     public Button rt1;
     public Button rt2;
-    public System.Collections.Generic.List<Button> StartTests;
+    public List<Button> StartTests;
     public Sprite shop;
     public Sprite shop2;
     public Sprite rank;

@@ -4,7 +4,7 @@ using TMPro;
 
 public class Ranking : MonoBehaviour
 {
-    public UnityEngine.UI.Image img;
+    public Image img;
     public Text nom;
     public TextMeshProUGUI qi;
     public TextMeshProUGUI per;

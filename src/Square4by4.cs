@@ -1,14 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
 /// <summary>
 /// 4 by 4 grid of cell images; imgs must hold at least 16 entries.
 /// </summary>
-public class Square4by4 : UnityEngine.MonoBehaviour
+public class Square4by4 : MonoBehaviour
 {
-    public System.Collections.Generic.List<UnityEngine.UI.Image> imgs;
-    public UnityEngine.Sprite empty;
-    public UnityEngine.Sprite full;
-    public UnityEngine.Sprite full2;
-    public UnityEngine.Sprite full3;
-    public void Put(System.Collections.Generic.List<int> lst)
+    public List<Image> imgs;
+    public Sprite empty;
+    public Sprite full;
+    public Sprite full2;
+    public Sprite full3;
+    public void Put(List<int> lst)
     {
         int k = 0;
         // Values other than 0 and 1 leave the cell unchanged; k also counts those entries.
@@ -37,7 +41,7 @@ public class Square4by4 : UnityEngine.MonoBehaviour
     /// </summary>
     public void PutS(float i, int stuf)
     {
-        int j = UnityEngine.Mathf.FloorToInt(i);
+        int j = Mathf.FloorToInt(i);
         if (stuf == 0)
         {
             imgs[j].sprite = empty;

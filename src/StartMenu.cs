@@ -1,19 +1,21 @@
 using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-public class StartMenu : UnityEngine.MonoBehaviour
+public class StartMenu : MonoBehaviour
 {
 
-    public UnityEngine.GameObject pref;
-    public UnityEngine.UI.InputField myname;
-    public UnityEngine.UI.Button Avatar1;
-    public UnityEngine.UI.Button Avatar2;
-    public TMPro.TMP_Dropdown dd1;
-    public TMPro.TMP_Dropdown dd2;
-    public TMPro.TMP_Dropdown dd3;
+    public GameObject pref;
+    public InputField myname;
+    public Button Avatar1;
+    public Button Avatar2;
+    public TMP_Dropdown dd1;
+    public TMP_Dropdown dd2;
+    public TMP_Dropdown dd3;
     public int selectedavatar;
-    public UnityEngine.GameObject menu;
+    public GameObject menu;
     public Purchaser pur;
     // Start is called before the first frame update
     void Start()
@@ -21,25 +23,25 @@ public class StartMenu : UnityEngine.MonoBehaviour
         Avatar1.onClick.AddListener(() => { SelectAvatar1(); });
         Avatar2.onClick.AddListener(() => { SelectAvatar2(); });
         // Year list runs from 2012 down to 1913; a saved "year" is an index into it, not a year.
-        dd3.options = new System.Collections.Generic.List<TMP_Dropdown.OptionData>();
+        dd3.options = new List<TMP_Dropdown.OptionData>();
         for (int i = 0; i < 100; i++)
         {
             dd3.options.Add(new TMP_Dropdown.OptionData((2012 - i).ToString()));
         }
-        myname.text = UnityEngine.PlayerPrefs.GetString("name", string.Empty);
+        myname.text = PlayerPrefs.GetString("name", string.Empty);
         // Avatar 0 or unset leaves both highlights as they are.
-        if (UnityEngine.PlayerPrefs.GetInt("avatar") == 1)
+        if (PlayerPrefs.GetInt("avatar") == 1)
         {
             SelectAvatar1();
         }
-        else if (UnityEngine.PlayerPrefs.GetInt("avatar") == 2)
+        else if (PlayerPrefs.GetInt("avatar") == 2)
         {
             SelectAvatar2();
         }
         // Defaults are dropdown indices, not calendar values.
-        dd1.value = UnityEngine.PlayerPrefs.GetInt("day", 25);
-        dd2.value = UnityEngine.PlayerPrefs.GetInt("month", 11);
-        dd3.value = UnityEngine.PlayerPrefs.GetInt("year", 15);
+        dd1.value = PlayerPrefs.GetInt("day", 25);
+        dd2.value = PlayerPrefs.GetInt("month", 11);
+        dd3.value = PlayerPrefs.GetInt("year", 15);
         pur.DoEnablePurchasing();
         // Moves on automatically after 5 seconds even without a tap.
         StartCoroutine(WaitAndClick());
@@ -47,7 +49,7 @@ public class StartMenu : UnityEngine.MonoBehaviour
 
     IEnumerator WaitAndClick()
     {
-        yield return new UnityEngine.WaitForSeconds(5);
+        yield return new WaitForSeconds(5);
         OnClick();
     }
     void SelectAvatar1()
@@ -65,7 +67,7 @@ public class StartMenu : UnityEngine.MonoBehaviour
     public void OnClick()
     {
         // Shows the profile form until both a name and an avatar have been saved.
-        if (UnityEngine.PlayerPrefs.GetString("name", string.Empty) == string.Empty || UnityEngine.PlayerPrefs.GetInt("avatar", 0) == 0)
+        if (PlayerPrefs.GetString("name", string.Empty) == string.Empty || PlayerPrefs.GetInt("avatar", 0) == 0)
         {
             pref.SetActive(true);
         }
@@ -80,20 +82,19 @@ public class StartMenu : UnityEngine.MonoBehaviour
         // Arabic text is reshaped before saving so it displays joined.
         if (ArabicSupport.ArabicFixer.HasArabicGlyphs(myname.text))
         {
-            UnityEngine.PlayerPrefs.SetString("name", ArabicSupport.ArabicFixer.Fix(myname.text));
+            PlayerPrefs.SetString("name", ArabicSupport.ArabicFixer.Fix(myname.text));
         }
         else
         {
-            UnityEngine.PlayerPrefs.SetString("name", myname.text);
+            PlayerPrefs.SetString("name", myname.text);
         }
         
-        UnityEngine.PlayerPrefs.SetInt("avatar", selectedavatar);
-        UnityEngine.PlayerPrefs.SetInt("day", dd1.value);
-        UnityEngine.PlayerPrefs.SetInt("month", dd2.value);
-        UnityEngine.PlayerPrefs.SetInt("year", dd3.value);
+        PlayerPrefs.SetInt("avatar", selectedavatar);
+        PlayerPrefs.SetInt("day", dd1.value);
+        PlayerPrefs.SetInt("month", dd2.value);
+        PlayerPrefs.SetInt("year", dd3.value);
         // Refreshes every TopInfo so displays pick up the new profile.
-        TopInfo[] lstpl = UnityEngine.Object.FindObjectsOfType<TopInfo>();
-        foreach (var item in lstpl)
+        foreach (var item in FindObjectsOfType<TopInfo>())
         {
             item.PutInfos();
         }

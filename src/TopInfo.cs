@@ -31,8 +31,7 @@ public class TopInfo : MonoBehaviour
         if (PlayerPrefs.GetInt("qi1", 0) == 0 && PlayerPrefs.GetInt("qi2", 0) == 0) qi.text = "***";
         else
         {
-            int a = Mathf.Max(PlayerPrefs.GetInt("qi1", 0), PlayerPrefs.GetInt("qi2", 0));
-            qi.text = a.ToString();
+            qi.text = Mathf.Max(PlayerPrefs.GetInt("qi1", 0), PlayerPrefs.GetInt("qi2", 0)).ToString();
         }
     }
 }
