@@ -7,9 +7,6 @@ public class BalanceScript : MonoBehaviour
     public List<Image> coteA;
     public List<Image> coteB;
     public List<Sprite> sprites;
-    public BalanceScript()
-    {
-    }
 
     /// <summary>
     /// a1 and a2 index sprites, and coteA and coteB need six entries each. Slots at or past qt1/qt2

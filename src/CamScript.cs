@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class CamScript : MonoBehaviour
 {
-    public CamScript() { }
-
     void Start()
     {
         // This re-applies the current size in fullscreen mode without changing the resolution.

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class Destroy : MonoBehaviour
 {
-    public Destroy()
-    {
-    }
-
     public void Onclick()
     {
         // This destroys the whole GameObject, not only this component.

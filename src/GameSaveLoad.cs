@@ -6,8 +6,6 @@ using TMPro;
 
 public class GameSaveLoad : MonoBehaviour
 {
-    public GameSaveLoad() { }
-    
     /// <summary>
     /// Writes l to xmlsave{i}.xml under persistentDataPath and replaces any earlier file; i = 1
     /// gives xmlsave1.xml.

@@ -9,7 +9,6 @@ public class LaguageManager : MonoBehaviour
     public List<string> langs;
     public List<Button> buts;
     public Button main;
-    public LaguageManager() { }
     void Start()
     {
         int i = 0;
