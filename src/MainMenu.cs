@@ -254,7 +254,7 @@ public class MainMenu : MonoBehaviour
         yield return null;
     }
 
-    IEnumerator dst()
+    IEnumerator HideStartMenu()
     {
         yield return null;
         if (FindObjectOfType<StartMenu>() != null)

@@ -24,11 +24,11 @@ public class PhotoTool : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Dostuff());
+        StartCoroutine(TakeAllPictures());
 
     }
 
-    private IEnumerator Dostuff()
+    private IEnumerator TakeAllPictures()
     {
         yield return new WaitForSeconds(3f);
 

@@ -13,7 +13,7 @@ public class SmartQuestionDavid : SmartQuestion
     /// <summary>0 draws with SunStuff, 1 with Square4by4, 2 with Triplet.</summary>
     public int display;
     /// <summary>SunStuff colours the rays by value when true, by position otherwise.</summary>
-    public bool chelou;
+    public bool coloredByValue;
     /// <summary>Triplet's three sprite indices.</summary>
     public int[] sprites = new int[3];
     /// <summary>Cycle of each element: 8 ray positions, 16 cells, or 8 eighths of a turn and 3 marker states.</summary>
@@ -38,7 +38,7 @@ public class SmartQuestionDavid : SmartQuestion
             display = 2;
         }
         int count = display == 2 ? 4 : 1 + (int)type % 3;
-        chelou = type.ToString().EndsWith("2");
+        coloredByValue = type.ToString().EndsWith("2");
         sizes = new int[count];
         int[] steps = new int[count];
         frames[0] = new List<float>();

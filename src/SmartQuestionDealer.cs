@@ -93,7 +93,7 @@ public class SmartQuestionDealer : MonoBehaviour
                     Destroy(sun.transform.GetChild(k).gameObject);
                 }
             }
-            if (david.chelou)
+            if (david.coloredByValue)
             {
                 sun.Init(frame, "", true);
             }

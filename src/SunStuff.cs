@@ -14,11 +14,11 @@ public class SunStuff : MonoBehaviour
    
 
     /// <summary>
-    /// If `chelou` is true, each ray's color comes from its value mod 4. Otherwise this falls back
-    /// to the two-argument overload with no coloring.
+    /// If `coloredByValue` is true, each ray's color comes from its value mod 4. Otherwise this
+    /// falls back to the two-argument overload with no coloring.
     /// </summary>
-    public void Init(List<float> malist, string a, bool chelou) {
-        if (!chelou)
+    public void Init(List<float> malist, string a, bool coloredByValue) {
+        if (!coloredByValue)
             Init(malist, false);
         else {
             // With an empty list the template is hidden and no clone is made.
