@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Collections.Generic;
 /// <summary>
 /// Builds one memory question: clues are shown first, then eight answers with exactly one matching
 /// at index goodanswer. Values are indices 0..35 drawn without repeats from lst, so clues never
@@ -13,7 +13,7 @@ public class SmartQuestionMemory : SmartQuestion
     {
         goodanswer = ga;
         type = tt;
-        System.Collections.Generic.List<int> lst = new System.Collections.Generic.List<int>();
+        List<int> lst = new List<int>();
         // Pool of the 36 possible values; drawing removes an entry so later draws cannot repeat
         // it.
         for (int i = 0; i < 36; i++)
@@ -26,7 +26,7 @@ public class SmartQuestionMemory : SmartQuestion
             {
                 // Random.Range with int arguments excludes the max, so v is always a valid index
                 // of lst.
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 clues[i] = lst[v];
                 lst.RemoveAt(v);
             }
@@ -54,7 +54,7 @@ public class SmartQuestionMemory : SmartQuestion
             goodvalue = 0;
             for (int i = 0; i < 8; i++)
             {
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 if (i < 5)
                 {
                     clues[i] = lst[v];
@@ -67,7 +67,7 @@ public class SmartQuestionMemory : SmartQuestion
                 lst.RemoveAt(v);
             }
             // Drawn from what is left after eight removals, so it was not used as a clue.
-            int vf = UnityEngine.Random.Range(0, lst.Count());
+            int vf = UnityEngine.Random.Range(0, lst.Count);
             answers[goodvalue] = lst[vf];
             answers[ga] = clues[goodvalue];
         }
@@ -75,13 +75,13 @@ public class SmartQuestionMemory : SmartQuestion
         {
             for (int i = 0; i < 8; i++)
             {
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 // Clues are stored in reverse of answers: answers[i] equals clues[7 - i].
                 clues[7 - i] = lst[v];
                 answers[i] = lst[v];
                 lst.RemoveAt(v);
             }
-            int vf = UnityEngine.Random.Range(0, lst.Count());
+            int vf = UnityEngine.Random.Range(0, lst.Count);
             // The right answer is a value left in the pool, so it appears in no clue.
             answers[ga] = lst[vf];
         }
@@ -89,13 +89,13 @@ public class SmartQuestionMemory : SmartQuestion
         {
             for (int i = 0; i < 8; i++)
             {
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 clues[i] = lst[v];
                 lst.RemoveAt(v);
             }
             for (int i = 0; i < 8; i++)
             {
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 answers[i] = lst[v];
                 lst.RemoveAt(v);
             }
@@ -107,13 +107,13 @@ public class SmartQuestionMemory : SmartQuestion
         {
             for (int i = 0; i < 8; i++)
             {
-                int v = UnityEngine.Random.Range(0, lst.Count());
+                int v = UnityEngine.Random.Range(0, lst.Count);
                 clues[7 - i] = lst[v];
                 answers[i] = lst[v];
                 lst.RemoveAt(v);
             }
             goodvalue = UnityEngine.Random.Range(0, 8);
-            int vf = UnityEngine.Random.Range(0, lst.Count());
+            int vf = UnityEngine.Random.Range(0, lst.Count);
             // Replaces the one answer that matched clues[goodvalue] with an unused value, so the
             // only copy of that clue sits at ga.
             answers[7 - goodvalue] = lst[vf];

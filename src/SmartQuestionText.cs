@@ -183,7 +183,7 @@ public class SmartQuestionText : SmartQuestion
             clues[6] = c;
             clues[7] = d;
             answers[ga] = c + d;
-            GenerateFakeAnswersInt(ga, UnityEngine.Mathf.FloorToInt((float)(c + d)));
+            GenerateFakeAnswersInt(ga, c + d);
         }
         if (type == SQTextType.t83 || type == SQTextType.t84)
         {
@@ -202,7 +202,7 @@ public class SmartQuestionText : SmartQuestion
             clues[6] = c;
             clues[7] = d;
             answers[ga] = c - d;
-            GenerateFakeAnswersInt(ga, UnityEngine.Mathf.FloorToInt((float)(c - d)));
+            GenerateFakeAnswersInt(ga, c - d);
         }
         if (type == SQTextType.t91 || type == SQTextType.t92)
         {
