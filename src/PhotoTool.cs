@@ -82,7 +82,7 @@ public class PhotoTool : MonoBehaviour
         {
             Destroy(go);
         }
-        float offset = GaussianParent.rect.height;
+        float maxheight = GaussianParent.rect.height;
         // Bars for i 120..479 cover scores 40 to about 160 in thirds of a point; i/3/133 −
         // 0.7518797 is zero at score 100, the curve's peak.
         for (float i = 120; i < 480; i++)
@@ -92,7 +92,7 @@ public class PhotoTool : MonoBehaviour
 
             // Height is 0.9 × parent height × exp(−45·d²); e.g. score 120 gives d≈0.150, about
             // 0.36 of the peak.
-            rt.sizeDelta = new Vector2(0, 0.9f * offset * Mathf.Exp(-45 * (((i / 3f) / 133f - 0.7518797f) * ((i / 3f) / 133f - 0.7518797f))));
+            rt.sizeDelta = new Vector2(0, 0.9f * maxheight * Mathf.Exp(-45 * (((i / 3f) / 133f - 0.7518797f) * ((i / 3f) / 133f - 0.7518797f))));
            
 
             // Picks the three bars with i within ±1 of 3×score, the marker; scores above 159 get
@@ -101,11 +101,11 @@ public class PhotoTool : MonoBehaviour
             {
 
                 rt.GetComponent<Image>().color = Color.red;
-                rt.sizeDelta = new Vector2(0, 0.9f * offset);
+                rt.sizeDelta = new Vector2(0, 0.9f * maxheight);
 
                 RectTransform l = Instantiate(Bar, rt).GetComponent<RectTransform>();
                 
-                    l.sizeDelta = new Vector2(0, 0.9f * offset - l.rect.height + 10);
+                    l.sizeDelta = new Vector2(0, 0.9f * maxheight - l.rect.height + 10);
 
                 l.GetComponent<Image>().color = Color.white;
 

@@ -256,13 +256,13 @@ public class QuizzManager : MonoBehaviour
 
     public void OnClick()
     {
-        GameObject ga = Instantiate(warningpanel, transform);
+        GameObject warning = Instantiate(warningpanel, transform);
 
-        ga.GetComponentInChildren<TextMeshProUGUI>().text = LocalizationManager.instance.GetLocalizedValue("endqi", ga.GetComponentInChildren<TextMeshProUGUI>());
-        ga.GetComponentsInChildren<Button>()[1].onClick.AddListener(() => { gameObject.SetActive(false); });
-        ga.GetComponentsInChildren<Button>()[1].onClick.AddListener(() => { Destroy(ga); });
-        ga.GetComponentsInChildren<Button>()[0].onClick.AddListener(() => { Destroy(ga); });
-        ga.GetComponentsInChildren<Button>()[2].onClick.AddListener(() => { Destroy(ga); });
+        warning.GetComponentInChildren<TextMeshProUGUI>().text = LocalizationManager.instance.GetLocalizedValue("endqi", warning.GetComponentInChildren<TextMeshProUGUI>());
+        warning.GetComponentsInChildren<Button>()[1].onClick.AddListener(() => { gameObject.SetActive(false); });
+        warning.GetComponentsInChildren<Button>()[1].onClick.AddListener(() => { Destroy(warning); });
+        warning.GetComponentsInChildren<Button>()[0].onClick.AddListener(() => { Destroy(warning); });
+        warning.GetComponentsInChildren<Button>()[2].onClick.AddListener(() => { Destroy(warning); });
 
     }
 

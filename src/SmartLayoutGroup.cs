@@ -33,13 +33,13 @@ public class SmartLayoutGroup : MonoBehaviour
             l = 1 / scale * Mathf.Min((transform as RectTransform).rect.width / i, (transform as RectTransform).rect.height / j);
         }
         gr.cellSize = new Vector2(l, highfactor* l);
-        StartCoroutine(doit());
+        StartCoroutine(ResizeNextFrame());
     }
     /// <summary>
     /// Repeats the sizing one frame later, when the rect's size may have been settled by the
     /// layout.
     /// </summary>
-    System.Collections.IEnumerator doit()
+    System.Collections.IEnumerator ResizeNextFrame()
     {
         yield return null;
     float width = (transform as RectTransform).rect.width - gr.padding.horizontal - gr.spacing.x * (i - 1);

@@ -1,6 +1,3 @@
-using System;
-using GoogleMobileAds.Api;
-
 namespace GoogleMobileAds.Common
 {
     using System;
